@@ -1,0 +1,22 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class MuzzleFlashAnimate : MonoBehaviour
+{
+    public float Max;
+
+    public float Min;
+
+    public void Update()
+    {
+        // Uniform scale re-rolled every frame between Min and Max, so the flash flickers.
+        transform.localScale = (Vector3.one * UnityEngine.Random.Range(Min, Max));
+        float x;
+        // Read back so x and y stay and only z changes.
+        Vector3 localEulerAngles = transform.localEulerAngles;
+        x = UnityEngine.Random.Range(0f, 90f);
+        localEulerAngles.z = x;
+        transform.localEulerAngles = localEulerAngles;
+    }
+}
