@@ -195,13 +195,13 @@ public class WeaponSelect : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Index 1 is the main page and any other value is the weapons page. Closing the weapons page
+	/// PAGE_MAIN is the main page and any other index is the weapons page. Closing the weapons page
 	/// also hides the slot dialog.
 	/// </summary>
 	private void closeScence(int index)
 	{
 		GameObject[] scencesInfo = null;
-		if(index == 1)
+		if(index == PAGE_MAIN)
 		{
 			scencesInfo = S1Objects;
 		}
@@ -221,7 +221,7 @@ public class WeaponSelect : MonoBehaviour {
 	private void openScence(int index)
 	{
 		GameObject[] scencesInfo = null;
-		if(index == 1)
+		if(index == PAGE_MAIN)
 		{
 			scencesInfo = S1Objects;
 		}
