@@ -97,9 +97,7 @@ public class WeaponSelect : MonoBehaviour {
 	/// </summary>
 	public void onChangeWeapon(GameObject weapon)
 	{
-		string name = weapon.name;
-		int index = int.Parse(name);
-		onChangeWeapon(index);
+		onChangeWeapon(int.Parse(weapon.name));
 	}
 	
 	private void initWeaponPage()
@@ -114,9 +112,7 @@ public class WeaponSelect : MonoBehaviour {
 			for(int i = 0; i < WeaponItems.Length; i++)
 			{
 				WeaponItems[i] = grid.transform.GetChild(i).gameObject;
-			
-				GameObject weapon = WeaponItems[i];
-				UIEventListener.Get(weapon).onClick = onChangeWeapon;
+				UIEventListener.Get(WeaponItems[i]).onClick = onChangeWeapon;
 			}
 		}
 		
@@ -153,9 +149,7 @@ public class WeaponSelect : MonoBehaviour {
 			GameObject container = GameObject.Find (name);
 			if(container != null)
 			{
-				UISprite icon = container.GetComponent<UISprite>();
-				string logo = icon.spriteName;
-				Slot1.spriteName = logo;
+				Slot1.spriteName = container.GetComponent<UISprite>().spriteName;
 				// Color takes 0–1 floats, so an alpha of 255 gets clamped and just draws fully
 				// opaque.
 				Slot1.color = new Color(Slot1.color.r, Slot1.color.g, Slot1.color.b, 255);
@@ -169,9 +163,7 @@ public class WeaponSelect : MonoBehaviour {
 			GameObject container = GameObject.Find (name);
 			if(container != null)
 			{
-				UISprite icon = container.GetComponent<UISprite>();
-				string logo = icon.spriteName;
-				Slot2.spriteName = logo;
+				Slot2.spriteName = container.GetComponent<UISprite>().spriteName;
 				Slot2.color = new Color(Slot2.color.r, Slot2.color.g, Slot2.color.b, 255);
 			}
 		}
@@ -407,9 +399,7 @@ public class WeaponSelect : MonoBehaviour {
 		GameObject container = GameObject.Find (name);
 		if(container != null)
 		{
-			UISprite icon = container.GetComponent<UISprite>();
-			string logo = icon.spriteName;
-			slot.spriteName = logo;
+			slot.spriteName = container.GetComponent<UISprite>().spriteName;
 			slot.color = new Color(slot.color.r, slot.color.g, slot.color.b, 255);
 			
 			if(slotIndex == 0)
