@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 // One class, so the tests never run in parallel over the static GameData and scene.
-public class JobTests
+public class GameTests
 {
 	/// <summary>
 	/// The example's scene, started, with these coins and weapons owned; slot 1 holds weapon 0, slot 2 is empty.
